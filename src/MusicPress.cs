@@ -1,0 +1,22 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Sends NGUI press and release on to the music slider's listeners.
+/// </summary>
+public class MusicPress : MonoBehaviour 
+{
+	public delegate void Press(bool isPress);
+	public static event Press press;
+
+	void OnPress (bool isPress) 
+	{
+		if (isPress)
+		{
+			if (press != null)
+				press(true);
+		}
+		else if (press != null) 
+			press(false);
+	}
+}
