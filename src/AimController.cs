@@ -65,8 +65,8 @@ public class AimController : MonoBehaviour {
     void rotationController() {
         obj1.transform.Rotate(new Vector3(0, 0, -1), Time.deltaTime * speed1);
         // The second child turns opposite to the other two.
-        obj2.transform.Rotate(new Vector3(0, 0, 1), Time.deltaTime * speed1);
-        obj3.transform.Rotate(new Vector3(0, 0, -1), Time.deltaTime * speed1);
+        obj2.transform.Rotate(new Vector3(0, 0, 1), Time.deltaTime * speed2);
+        obj3.transform.Rotate(new Vector3(0, 0, -1), Time.deltaTime * speed3);
     }
 
     void clickController(GameObject obj) {

@@ -75,6 +75,8 @@ public class CountriesListStateController : MonoBehaviour {
 	# endregion
 
 	void run(string name){
+		// The Earth stops turning while the camera flies to the picked country.
+		if (stop != null) stop(-1);
 		SoundPlayer.Play(tap);
 		nameCountry = name;
 		StartCoroutine(rotationController());

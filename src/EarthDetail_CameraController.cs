@@ -73,7 +73,7 @@ public class EarthDetail_CameraController : MonoBehaviour {
                     }else if (isRotation && Input.GetMouseButton(0)){
                         // Scales drag by distance. With speed 0.05, z = -202 gives a multiplier of
                         // 1, and z = -900 gives 1 + (0.05 - 0.223) ≈ 0.83.
-                        delta = (speed*cameraRotation.transform.localPosition.z)/maxZoom;
+                        delta = (speed*cameraZoom.transform.localPosition.z)/maxZoom;
                         delta = speed - delta;
                         x = filtr_up(Input.GetAxis("Mouse X")*(1+delta));
                         y = filtr_up(Input.GetAxis("Mouse Y")*(1+delta));

@@ -117,9 +117,8 @@ public class EarthRotationController : MonoBehaviour {
 
             iconMoon.GetComponent<UISprite>().invert = true;
             iconSun.GetComponent<UISprite>().invert = false;
-            sunVal = valueControll(0.75f, 1f, scrollBar.GetComponent<UIScrollBar>().value);
-            sunVal = 1 - moonVal;
             moonVal = valueControll(0.75f, 1f, scrollBar.GetComponent<UIScrollBar>().value);
+            sunVal = 1 - moonVal;
         }
 
         iconMoon.GetComponent<UISprite>().fillAmount = moonVal;

@@ -5,7 +5,7 @@ public class InternetChecker : MonoBehaviour
 {
     public delegate void InternetReachability (bool internet);
     public static event InternetReachability intReach;
-    private string hostPing = "8.8.8.8";
+    public string hostPing = "8.8.8.8";
 
 	void Start () 
     {

@@ -50,7 +50,7 @@ public class N_Light_Controller : MonoBehaviour
 			// Each step's tween length is also the wait below, so scale tweens on a light never
 			// overlap.
 			float time = Random.Range(1f,6f);
-			switch (Random.Range(0,1)) 
+			switch (Random.Range(0,3)) 
 			{
 				case 0: 
 					LeanTween.scaleX(obj, Random.Range(2f,3f),time);

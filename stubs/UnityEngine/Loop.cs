@@ -298,7 +298,7 @@ namespace UnityEngine
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
 				{
-					if (!live[i].isTrigger && !live[j].isTrigger) continue;
+					if (!live[i].isTrigger && !live[j].isTrigger || Physics.Ignored(live[i], live[j])) continue;
 					Collider a = live[i], b = live[j];
 					if (a.GetInstanceID() > b.GetInstanceID()) { var s = a; a = b; b = s; }
 					long key = (long)a.GetInstanceID() << 32 | (uint)b.GetInstanceID();

@@ -67,6 +67,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		bool active = true;
+		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

@@ -58,7 +58,7 @@ namespace UnityEngine
 				tmin = Math.Max(tmin, Math.Min(t1, t2));
 				tmax = Math.Min(tmax, Math.Max(t1, t2));
 			}
-			return tmax >= tmin && tmin >= 0 ? tmin : -1;
+			return tmax >= tmin && tmin > 1e-3f ? tmin : -1;
 		}
 	}
 
@@ -79,6 +79,12 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		static readonly bool[,] ignored = new bool[32, 32];
+
+		/// <summary>Colliders of two ignored layers raise no trigger messages, as set in the project's physics settings.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
+		internal static bool Ignored(Collider a, Collider b) { return ignored[a.gameObject.layer, b.gameObject.layer]; }
+
 		/// <summary>The nearest active collider that the ray enters within maxDistance.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
 		{

@@ -1,0 +1,6 @@
+/// <summary>
+/// A country's name label: follows its country the way FollowTarget does.
+/// </summary>
+public class FollowNameCountry : FollowTarget
+{
+}
