@@ -248,7 +248,14 @@ namespace UnityEngine
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return null; }
 		}
 
-		internal static bool Send(GameObject go, string name, object arg)
+		/// <summary>Sends a message to every active object, as the engine does with OnApplicationFocus and OnApplicationPause.</summary>
+		public static void Broadcast(string name, object arg)
+		{
+			foreach (var go in objects.ToArray()) if (go.activeInHierarchy) Send(go, name, arg);
+		}
+
+		/// <summary>Calls the method on every behaviour of go that has it; false when none has.</summary>
+		public static bool Send(GameObject go, string name, object arg)
 		{
 			bool found = false;
 			foreach (var c in go.components.ToArray())
@@ -414,6 +421,10 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine(message); }
-		public static void LogException(Exception e) { Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
+		public static void LogException(Exception e)
+		{
+			string trace = e.StackTrace ?? "";
+			Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + trace.Split('\n')[0].TrimEnd());
+		}
 	}
 }
