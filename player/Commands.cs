@@ -49,10 +49,18 @@ public static class Commands
 		return list;
 	}
 
+	/// <summary>An active object by path, or an inactive one below an active ancestor on the path.</summary>
 	static GameObject Find(string path)
 	{
 		var go = GameObject.Find(path);
-		if (go == null) throw new ArgumentException("no active object " + path);
+		var parts = path.Split('/');
+		for (int k = parts.Length - 1; go == null && k > 0; k--)
+		{
+			var parent = GameObject.Find(string.Join("/", parts, 0, k));
+			var child = parent == null ? null : parent.transform.Find(string.Join("/", parts, k, parts.Length - k));
+			if (child != null) go = child.gameObject;
+		}
+		if (go == null) throw new ArgumentException("no object " + path);
 		return go;
 	}
 
@@ -144,10 +152,11 @@ public static class Commands
 				Input.gyro.rotationRate = Vector3.zero;
 				break;
 			case "gui":
-				GUI.pressed = line.Substring(line.IndexOf("gui") + 4);
+				string caption = line.Substring(line.IndexOf("gui") + 4);
+				GUI.pressed = caption;
+				GUI.lastPressed = null;
 				Loop.Step();
-				Console.WriteLine(GUI.pressed == null ? "pressed: " + GUI.lastPressed : "error: no button " + GUI.pressed);
-				GUI.pressed = null;
+				Console.WriteLine(GUI.lastPressed != null ? "pressed: " + GUI.lastPressed : "error: no button " + caption);
 				break;
 			case "send":
 				Find(a[0]).SendMessage(a[1], a.Count > 2 ? a[2] : null);

@@ -94,7 +94,7 @@ public static class Scenes
 
 	static Vector3 OnSphere(float lat, float lon, float radius)
 	{
-		return Quaternion.Euler(-lat, -lon, 0) * new Vector3(0, 0, -radius);
+		return Quaternion.Euler(lat, -lon, 0) * new Vector3(0, 0, -radius);
 	}
 
 	static GameObject MusicPlayerObject()
@@ -203,7 +203,8 @@ public static class Scenes
 		var levelsRenderer = Mesh(levels);
 		for (int i = 0; i < 4; i++)
 			levelsRenderer.sharedMaterial.SetTexture("_MainTex" + i, Resources.Load("Textures/Level1/1_" + (i + 1)) as Texture);
-		Box(levels, EarthRadius * 2);
+		// The collider is the cube inside the sphere, so objects on the surface around it can be tapped.
+		Box(levels, EarthRadius * 2 / Mathf.Sqrt(3));
 		var tileLevels = new GameObject[4];
 		int[] tileCounts = { 16, 64, 256, 1024 };
 		for (int l = 0; l < 4; l++)
@@ -271,22 +272,21 @@ public static class Scenes
 		Add<EarthDetail_StarsRotation>(Obj("StarsRotation"), s => s.starts = Obj("Stars"));
 		var moonOrbit = Obj("MoonOrbit");
 		Add<EarthDetail_MoonRotationController>(moonOrbit);
-		Box(Obj("Moon", moonOrbit, 0, 0, -700), 40);
+		Box(Obj("Moon", moonOrbit, 400, 250, 500), 60);
 		var meteors = Obj("Meteors");
 		Add<MeteorController>(meteors);
-		for (int i = 1; i <= 3; i++) Box(Obj("Meteor_" + i, meteors, -300 + 60 * i, 250, -250), 10);
+		for (int i = 1; i <= 3; i++) Box(Obj("Meteor_" + i, meteors, -300 + 60 * i, 150, -250), 10);
 		var sputnik = Obj("SputnicOrbit");
 		Add<EarthDetail_SputnicController>(sputnik);
 		Box(Obj("Sputnic_03", sputnik, 0, 0, -260), 10);
 		var aircraft = Obj("AircraftOrbit");
 		Add<EarthDetail_AircraftsController>(aircraft);
-		Box(Obj("Tu_134", aircraft, 0, 120, -165), 8);
+		Box(Obj("Tu_134", aircraft, 0, 130, -170), 8);
 		string[] ships = { "Ship1", "Ship2", "Ship3" }, hulls = { "Ship_01", "Hull", "Ship_03" };
 		for (int i = 0; i < 3; i++)
 		{
 			var ship = Obj(ships[i], earth);
-			ship.transform.localEulerAngles = new Vector3(10 * i, 0, 0);
-			Box(Obj(hulls[i], ship, 0, -EarthRadius - 2, 0), 6);
+			Box(Obj(hulls[i], ship, -60 + 60 * i, -90 - 20 * (i % 2), -180), 6);
 			Add<EarthDetail_ShipsController>(ship);
 		}
 		Box(Obj("UFO", null, 150, -150, -230), 15);
