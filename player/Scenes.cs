@@ -257,9 +257,10 @@ public static class Scenes
 		Add<EarthDetail_CameraController>(traveling);
 		var mainCamera = Camera3D("Main Camera", traveling, 60, -2000);
 		var zoom = Add<EarthDetail_ZoomController>(mainCamera, z => { z.speedScrollMouse = 50; z.minFov = -900; z.maxFov = -202; });
-		var namesVolume = Obj("VisibleControllerNameCounties", mainCamera);
-		Box(namesVolume, 1, true, NamesLayer).size = new Vector3(600, 600, 1200);
-		namesVolume.GetComponent<BoxCollider>().center = new Vector3(0, 0, 600);
+		// The label volume turns with the rig and holds the globe's near half and the camera: the near side's labels show.
+		var namesVolume = Obj("VisibleControllerNameCounties", traveling);
+		Box(namesVolume, 1, true, NamesLayer).size = new Vector3(500, 500, 1000);
+		namesVolume.GetComponent<BoxCollider>().center = new Vector3(0, 0, -500);
 		var buildingsVolume = Obj("VisibleControllerBuildings", mainCamera, 0, 0, 110);
 		buildingsVolume.transform.localEulerAngles = new Vector3(90, 0, 0);
 		buildingsVolume.transform.localScale = new Vector3(150, 220, 150);

@@ -300,7 +300,7 @@ namespace UnityEngine
 		static void Triggers()
 		{
 			var live = colliders.FindAll(c => c.enabled && c.gameObject.activeInHierarchy);
-			var bounds = live.ConvertAll(c => c.WorldBounds());
+			var boxes = live.ConvertAll(c => c.WorldBox());
 			var now = new HashSet<long>();
 			for (int i = 0; i < live.Count; i++)
 				for (int j = i + 1; j < live.Count; j++)
@@ -309,7 +309,7 @@ namespace UnityEngine
 					Collider a = live[i], b = live[j];
 					if (a.GetInstanceID() > b.GetInstanceID()) { var s = a; a = b; b = s; }
 					long key = (long)a.GetInstanceID() << 32 | (uint)b.GetInstanceID();
-					if (!Overlap(bounds[i], bounds[j])) continue;
+					if (!BoxCollider.Overlap(boxes[i], boxes[j])) continue;
 					now.Add(key);
 					if (touching.Contains(key)) continue;
 					touching.Add(key);
@@ -325,11 +325,6 @@ namespace UnityEngine
 				Send(a.gameObject, "OnTriggerExit", b);
 				Send(b.gameObject, "OnTriggerExit", a);
 			}
-		}
-
-		static bool Overlap(Vector3[] a, Vector3[] b)
-		{
-			return a[0].x <= b[1].x && b[0].x <= a[1].x && a[0].y <= b[1].y && b[0].y <= a[1].y && a[0].z <= b[1].z && b[0].z <= a[1].z;
 		}
 	}
 

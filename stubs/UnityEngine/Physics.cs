@@ -14,28 +14,28 @@ namespace UnityEngine
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
 
-		Vector3[] Corners()
+		/// <summary>The box in the world: its centre and its three half-axes.</summary>
+		internal Vector3[] WorldBox()
 		{
-			var list = new Vector3[8];
-			for (int i = 0; i < 8; i++)
-			{
-				var local = center + Vector3.Scale(size, new Vector3((i & 1) - 0.5f, ((i >> 1) & 1) - 0.5f, ((i >> 2) & 1) - 0.5f));
-				list[i] = transform.TransformPoint(local);
-			}
-			return list;
+			var t = transform;
+			Vector3 s = t.lossyScale;
+			return new[] { t.TransformPoint(center), t.rotation * Vector3.right * (size.x * s.x / 2), t.rotation * Vector3.up * (size.y * s.y / 2), t.rotation * Vector3.forward * (size.z * s.z / 2) };
 		}
 
-		/// <summary>The world axis-aligned box around the collider: min, max.</summary>
-		internal Vector3[] WorldBounds()
+		/// <summary>Two oriented boxes overlap unless one of the fifteen separating axes parts them.</summary>
+		internal static bool Overlap(Vector3[] a, Vector3[] b)
 		{
-			var c = Corners();
-			Vector3 min = c[0], max = c[0];
-			foreach (var p in c)
-			{
-				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
-				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
-			}
-			return new[] { min, max };
+			Vector3 d = b[0] - a[0];
+			for (int i = 1; i < 4; i++)
+				for (int j = 0; j < 5; j++)
+				{
+					Vector3 axis = j == 0 ? a[i] : j == 1 ? b[i] : Vector3.Cross(a[i], b[j - 1]);
+					if (axis.sqrMagnitude < 1e-8f) continue;
+					float ra = 0, rb = 0;
+					for (int k = 1; k < 4; k++) { ra += Math.Abs(Vector3.Dot(a[k], axis)); rb += Math.Abs(Vector3.Dot(b[k], axis)); }
+					if (Math.Abs(Vector3.Dot(d, axis)) > ra + rb) return false;
+				}
+			return true;
 		}
 
 		/// <summary>Distance along the ray to where it enters the box, or -1; a ray starting inside hits nothing.</summary>
