@@ -201,6 +201,7 @@ namespace UnityEngine
 
 		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
+			if (ReferenceEquals(p, parentT)) return;
 			Vector3 pos = position, scale = lossyScale;
 			Quaternion rot = rotation;
 			if (parentT != null) parentT.children.Remove(this);
