@@ -204,7 +204,8 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>A real ICMP echo; isDone turns true once the reply has come.</summary>
+	/// <summary>A real ICMP echo; isDone turns true once the reply has come. Frames here take no real time, so a check
+	/// waits a few milliseconds for a reply on its way, as the frames between two checks would.</summary>
 	public sealed class Ping
 	{
 		readonly Task<System.Net.NetworkInformation.PingReply> reply;
@@ -215,7 +216,12 @@ namespace UnityEngine
 		}
 		public bool isDone
 		{
-			get { return reply != null && reply.IsCompleted && !reply.IsFaulted && reply.Result.Status == System.Net.NetworkInformation.IPStatus.Success; }
+			get
+			{
+				if (reply == null) return false;
+				try { reply.Wait(20); } catch (AggregateException) { return false; }
+				return reply.IsCompleted && reply.Result.Status == System.Net.NetworkInformation.IPStatus.Success;
+			}
 		}
 		public int time { get { return isDone ? (int)reply.Result.RoundtripTime : -1; } }
 	}
