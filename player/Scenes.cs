@@ -115,8 +115,8 @@ public static class Scenes
 		Add<IAP>(Obj("IAP"));
 		Add<FS>(Obj("FS"));
 		Add<PauseManager>(Obj("PauseManager"));
-		Add<InternetChecker>(Obj("InternetChecker"), c => c.hostPing = "127.0.0.1");
 		var uiRoot2 = Obj("UI Root_2");
+		Add<InternetChecker>(Obj("InternetChecker", uiRoot2), c => c.hostPing = "127.0.0.1");
 		var panel = Obj("InternetPanel", uiRoot2);
 		Label(Obj("Message", panel), "", "noInternet");
 		Add<CloseMessageBut>(Obj("CloseMessageBut", panel));
