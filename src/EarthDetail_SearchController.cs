@@ -137,6 +137,8 @@ public class EarthDetail_SearchController : MonoBehaviour {
 	/// </summary>
 	void defaultList()
 	{
+		// The list is static: rows of an earlier load of the scene are dropped first.
+		listCountriesSearchComplete.Clear();
 		float height = startHeight;
 		for (int i = 0; i < scrollView.transform.childCount; i++)
 		{
