@@ -256,7 +256,8 @@ public static class Scenes
 		var traveling = Obj("Camera_traveling", earth);
 		Add<EarthDetail_CameraController>(traveling);
 		var mainCamera = Camera3D("Main Camera", traveling, 60, -2000);
-		var zoom = Add<EarthDetail_ZoomController>(mainCamera, z => { z.speedScrollMouse = 50; z.minFov = -900; z.maxFov = -202; });
+		// The zoom waits for RunLevel's intro, which switches it on when the camera has come in.
+		var zoom = Add<EarthDetail_ZoomController>(mainCamera, z => { z.speedScrollMouse = 50; z.minFov = -900; z.maxFov = -202; z.enabled = false; });
 		// The label volume turns with the rig and holds the globe's near half and the camera: the near side's labels show.
 		var namesVolume = Obj("VisibleControllerNameCounties", traveling);
 		Box(namesVolume, 1, true, NamesLayer).size = new Vector3(500, 500, 1000);
@@ -442,7 +443,8 @@ public static class Scenes
 		Label(speedLabel, "x1");
 		Add<MusicController>(settings, c => { c.musicBar = bars[0]; c.musicLine = lines[0]; c.tap = tap; });
 		Add<SoundController>(settings, c => { c.soundBar = bars[1]; c.soundLine = lines[1]; c.tap = tap; });
-		Add<SensitivityController>(settings, c => { c.min = 0.02f; c.max = 0.2f; c.sensitivityBar = bars[2]; c.sensitivityLine = lines[2]; c.tap = tap; });
+		// A higher sensitivity takes less off a drag made far from the globe.
+		Add<SensitivityController>(settings, c => { c.min = 0.05f; c.max = 0; c.sensitivityBar = bars[2]; c.sensitivityLine = lines[2]; c.tap = tap; });
 		Add<RotationController>(settings, c => { c.min = 0.0001f; c.max = 0.001f; c.rotationBar = bars[3]; c.rotationLine = lines[3]; c.thisSpeedLabel = speedLabel; c.tap = tap; });
 		Add<SettingsScrollBarController>(settings, c =>
 		{

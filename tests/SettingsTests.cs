@@ -16,7 +16,7 @@ public class SettingsTests : GameTest
 		Do("slide Settings/MusicBar 0.3", "slide Settings/SoundBar 0.4", "slide Settings/SensitivityBar 0.5", "slide Settings/RotationBar 0.5");
 		Assert.Equal(0.3f, Get<AudioSource>("MusicPlayer").volume, 3);
 		Assert.Equal(0.2f, Get<AudioSource>("SoundObjects/ShipSound").volume, 3);
-		Assert.Equal(0.11f, Get<EarthDetail_CameraController>("Camera_traveling").speed, 4);
+		Assert.Equal(0.025f, Get<EarthDetail_CameraController>("Camera_traveling").speed, 4);
 		Assert.Equal("x4", Get<UILabel>("Settings/SpeedLabel").text);
 		Assert.Equal(0.5f, Get<UISprite>("Settings/RotationLine").fillAmount, 3);
 		Assert.Equal(0.4f, Get<UISprite>("Settings/SoundLine").fillAmount, 3);
@@ -41,7 +41,7 @@ public class SettingsTests : GameTest
 		Do("wait 0.1");
 		Assert.Equal(0.2f, Get<UIScrollBar>("Settings/MusicBar").value, 3);
 		Assert.Equal(0.6f, Get<UIScrollBar>("Settings/SoundBar").value, 3);
-		Assert.Equal(0.11f, Get<EarthDetail_CameraController>("Camera_traveling").speed, 4);
+		Assert.Equal(0.025f, Get<EarthDetail_CameraController>("Camera_traveling").speed, 4);
 		Assert.Equal("x6", Get<UILabel>("Settings/SpeedLabel").text);
 		Assert.Equal(0.5f, Get<UISprite>("Settings/SensitivityLine").fillAmount, 3);
 		Assert.Equal(0.2f, Get<UISprite>("Settings/MusicLine").fillAmount, 3);
