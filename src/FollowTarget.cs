@@ -15,7 +15,7 @@ public class FollowTarget : MonoBehaviour
     /// </summary>
     protected virtual void LateUpdate()
     {
-        if (!enabled || target == null || uiCamera == null || gameCamera == null)
+        if (target == null)
             return;
         Vector3 v = gameCamera.WorldToViewportPoint(target.position);
         transform.position = uiCamera.ViewportToWorldPoint(v);

@@ -223,7 +223,6 @@ namespace UnityEngine
 				return reply.IsCompleted && reply.Result.Status == System.Net.NetworkInformation.IPStatus.Success;
 			}
 		}
-		public int time { get { return isDone ? (int)reply.Result.RoundtripTime : -1; } }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -28,7 +28,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		public static readonly List<Touch> touches = new List<Touch>();
 		public static readonly Gyroscope gyro = new Gyroscope();
-		static readonly bool[] buttons = new bool[3], buttonsDown = new bool[3], buttonsUp = new bool[3];
+		static readonly bool[] buttons = new bool[3], buttonsDown = new bool[3];
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>();
 		static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
@@ -36,7 +36,6 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetMouseButton(int button) { return buttons[button]; }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown[button]; }
-		public static bool GetMouseButtonUp(int button) { return buttonsUp[button]; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 		public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0; }
@@ -45,7 +44,7 @@ namespace UnityEngine
 		{
 			if (buttons[button] == down) return;
 			buttons[button] = down;
-			if (down) buttonsDown[button] = true; else buttonsUp[button] = true;
+			if (down) buttonsDown[button] = true;
 		}
 		public static void SetKey(KeyCode key, bool down)
 		{
@@ -56,7 +55,7 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			for (int i = 0; i < 3; i++) buttonsDown[i] = buttonsUp[i] = false;
+			for (int i = 0; i < 3; i++) buttonsDown[i] = false;
 			keysDown.Clear();
 			axes.Clear();
 		}

@@ -331,7 +331,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime = Loop.FrameTime;
-		public static float fixedDeltaTime = Loop.FrameTime;
 		public static float time;
 		public static float timeScale = 1;
 		public static int frameCount;
