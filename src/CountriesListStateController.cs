@@ -24,6 +24,7 @@ public class CountriesListStateController : MonoBehaviour {
 	/// </summary>
 	public float distanceZoomEnable = 200;
 	private GameObject target;
+	private Coroutine zoom;
     private int thisIndexPos;
     private int enterIndex;
     private int oldIndexCountry;
@@ -117,7 +118,9 @@ public class CountriesListStateController : MonoBehaviour {
 		// Cleared before the zoom starts, otherwise an earlier globe click would end the new zoom
 		// after one frame.
 		stopActive = false;
-		StartCoroutine(zoomController());
+		// A zoom still running from an earlier pick is stopped, or the two loops would hold the bar.
+		if (zoom != null) StopCoroutine(zoom);
+		zoom = StartCoroutine(zoomController());
 		yield return new WaitForSeconds(0.1f);
 		
 		Vector3 angle = objSelectCountry.transform.eulerAngles;

@@ -152,11 +152,11 @@ public class EarthRotationController : MonoBehaviour {
         if (isState == 0) {
 
             if (rotationRun) {
-                if(onClip != null) SoundPlayer.Play(onClip, -1);
+                if(offClip != null) SoundPlayer.Play(offClip, -1);
                 rotationStop_();
             }
             else {
-                if (offClip != null) SoundPlayer.Play(offClip, -1);
+                if (onClip != null) SoundPlayer.Play(onClip, -1);
                 rotationRun_();
             }
             

@@ -68,7 +68,10 @@ public class GyroController : MonoBehaviour
         }
 
         if (GUILayout.Button("Update gyro calibration (Horizontal only)", GUILayout.Height(80)))
+        {
             UpdateCalibration(true);
+            RecalculateReferenceRotation();
+        }
 
         if (GUILayout.Button("Update camera base rotation (Horizontal only)", GUILayout.Height(80)))
             UpdateCameraBaseRotation(true);

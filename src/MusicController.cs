@@ -48,8 +48,9 @@ public class MusicController : MonoBehaviour
 
 	void loadValue()
 	{
-		// PlayerPrefs returns 0 when the key is missing, so music starts silent on first launch.
-		musicBar.GetComponent<UIScrollBar>().value = PlayerPrefs.GetFloat("music");
+		// The saved value is already mapped into [min, max]; PlayerPrefs returns 0 when the key is
+		// missing, so the slider starts at its low end on first launch.
+		musicBar.GetComponent<UIScrollBar>().value = Mathf.InverseLerp(min, max, PlayerPrefs.GetFloat("music"));
 		musicVal = musicBar.GetComponent<UIScrollBar>().value;
 		valueController();
 	}

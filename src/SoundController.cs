@@ -49,9 +49,9 @@ public class SoundController : MonoBehaviour
 
 	void loadValue()
 	{
-		// soundVal keeps the raw slider value until the first drag maps it into [min, max].
-		soundBar.GetComponent<UIScrollBar>().value = PlayerPrefs.GetFloat("sound");
-		soundVal = soundBar.GetComponent<UIScrollBar>().value;
+		// The saved value is already mapped into [min, max]; the slider is set back to its place in that range.
+		soundBar.GetComponent<UIScrollBar>().value = Mathf.InverseLerp(min, max, PlayerPrefs.GetFloat("sound"));
+		soundVal = PlayerPrefs.GetFloat("sound");
 	}
 
 	void run(bool isPressState)

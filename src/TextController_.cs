@@ -58,8 +58,9 @@ public class TextController_ : MonoBehaviour {
             generation(true);
         }
 
-        if (sizeText != sizeText_) {
+        if (sizeText != sizeText_ || size_X != size_X_) {
             sizeText_ = sizeText;
+            size_X_ = size_X;
             sizeController();
         }
         

@@ -130,6 +130,14 @@ public class CountryTests : GameTest
 	}
 
 	[Fact]
+	public void PickDuringTheDipStopsTheFirstZoom()
+	{
+		Load("earth_detail");
+		Do("wait 6", "slide ZoomElement/ZoomScroll 0.9", "wait 3", "click " + Rows + "China", "wait 0.3", "click " + Rows + "Brazil", "wait 3");
+		Assert.Equal(1, Get<UIScrollBar>("ZoomElement/ZoomScroll").value);
+	}
+
+	[Fact]
 	public void PickWorksAfterTheGlobeIsLoadedAgain()
 	{
 		Load("earth_detail");

@@ -60,6 +60,26 @@ public class SettingsTests : GameTest
 		Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), s => s.clip != null && s.clip.name == "Tap");
 	}
 
+	static void LoadWithSoundRange(float min, float max)
+	{
+		Loop.LoadScene("earth_detail");
+		var sound = Object.FindObjectOfType<SoundController>();
+		sound.min = min;
+		sound.max = max;
+		Loop.Step();
+	}
+
+	[Fact]
+	public void SoundSliderInANarrowRangeComesBackWhereItWas()
+	{
+		LoadWithSoundRange(0.2f, 0.6f);
+		Do("wait 0.1", "slide Settings/SoundBar 0.5");
+		Assert.Equal(0.4f, PlayerPrefs.GetFloat("sound"), 3);
+		LoadWithSoundRange(0.2f, 0.6f);
+		Assert.Equal(0.5f, Get<UIScrollBar>("Settings/SoundBar").value, 3);
+		Assert.Equal(0.5f, Get<UISprite>("Settings/SoundLine").fillAmount, 3);
+	}
+
 	// Job 15: each layer toggle hides its layer, the sun button swaps the suns, the brightness bar sets both.
 	[Fact]
 	public void TogglesHideLayersAndSunControlsLight()

@@ -83,4 +83,14 @@ public class VrTests : GameTest
 		Assert.False(Input.gyro.enabled);
 		Assert.Contains("pressed: On/off gyro: True", output.ToString());
 	}
+
+	[Fact]
+	public void GyroCalibrationButtonTakesTheHeadingAway()
+	{
+		Load("earth_detail_vr");
+		Do("wait 1", "gyro 0 0.7071 0 0.7071", "wait 2");
+		Assert.Equal(270f, Find("GyroCamera").transform.localEulerAngles.y, 0);
+		Do("gui Update gyro calibration", "wait 2");
+		Assert.InRange(Mathf.DeltaAngle(0, Find("GyroCamera").transform.localEulerAngles.y), -1f, 1f);
+	}
 }

@@ -180,6 +180,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Loop.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { Loop.StopCoroutines(this); }
+		public void StopCoroutine(Coroutine routine) { routine.done = true; }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
