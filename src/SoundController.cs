@@ -49,9 +49,10 @@ public class SoundController : MonoBehaviour
 
 	void loadValue()
 	{
-		// The saved value is already mapped into [min, max]; the slider is set back to its place in that range.
-		soundBar.GetComponent<UIScrollBar>().value = Mathf.InverseLerp(min, max, PlayerPrefs.GetFloat("sound"));
+		// The saved value is already mapped into [min, max]; the slider is set back to its place in
+		// that range.
 		soundVal = PlayerPrefs.GetFloat("sound");
+		soundBar.GetComponent<UIScrollBar>().value = Mathf.InverseLerp(min, max, soundVal);
 	}
 
 	void run(bool isPressState)
