@@ -44,8 +44,7 @@ public class CameraControll : MonoBehaviour {
    /// </summary>
    static Quaternion ConvertRotation(Quaternion q)
    {
-        Quaternion kaka = new Quaternion(q.x, q.y, -q.z, -q.w);
-        return kaka;
+        return new Quaternion(q.x, q.y, -q.z, -q.w);
    }
 
 

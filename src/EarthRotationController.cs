@@ -49,7 +49,7 @@ public class EarthRotationController : MonoBehaviour {
         GUI_Detected.recor += switchStateRotationEarth;
         EarthRotationButton.earthRotation += cameraRotationController;
 
-        RotationController.value += speedRimeController;
+        RotationController.value += speedTimeController;
 
         EarthRotationRun.run += rotationRun_;
         CountriesListStateController.stop += switchStateRotationEarth;
@@ -63,7 +63,7 @@ public class EarthRotationController : MonoBehaviour {
         GUI_Detected.recor -= switchStateRotationEarth;
         EarthRotationButton.earthRotation -= cameraRotationController;
 
-        RotationController.value -= speedRimeController;
+        RotationController.value -= speedTimeController;
 
         EarthRotationRun.run -= rotationRun_;
         CountriesListStateController.stop -= switchStateRotationEarth;
@@ -82,7 +82,7 @@ public class EarthRotationController : MonoBehaviour {
         }
     }
 
-    void speedRimeController(float speedTime0)
+    void speedTimeController(float speedTime0)
     {
         speedTime = speedTime0;
     }

@@ -7,7 +7,7 @@ public class FPS : MonoBehaviour {
 
 	void Start () 
 	{
-		StartCoroutine(qqq());
+		StartCoroutine(labelController());
 	}
 	void Update () 
 	{
@@ -15,7 +15,7 @@ public class FPS : MonoBehaviour {
 		fps = 1 / Time.deltaTime;	
 	}
 
-	IEnumerator qqq()
+	IEnumerator labelController()
 	{
 		while(true)
 		{

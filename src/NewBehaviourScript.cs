@@ -4,7 +4,7 @@ using System.Collections;
 public class NewBehaviourScript : MonoBehaviour {
 
 	public GameObject parent;
-	Vector3[] ttt;
+	Vector3[] vertices;
 
 	// Use this for initialization
 	void Start () {
@@ -18,15 +18,15 @@ public class NewBehaviourScript : MonoBehaviour {
 
 	/// <summary>
 	/// Converts the mesh's vertices to world space, then go moves parent through them one every 0.5
-	/// s, looping back to the first. A mesh with no vertices makes ttt[0] throw.
+	/// s, looping back to the first. An empty mesh makes vertices[0] throw.
 	/// </summary>
-	void tmp()
+	void followVertices()
 	{
-		ttt = GetComponent<MeshFilter>().mesh.vertices;
-		for (int i = 0; i < ttt.Length; i++)
+		vertices = GetComponent<MeshFilter>().mesh.vertices;
+		for (int i = 0; i < vertices.Length; i++)
 		{
-			print(transform.TransformPoint(ttt[i]));
-			ttt[i] = transform.TransformPoint(ttt[i]);
+			print(transform.TransformPoint(vertices[i]));
+			vertices[i] = transform.TransformPoint(vertices[i]);
 		}
 
 		print(GetComponent<MeshFilter>().mesh.vertexCount);
@@ -39,11 +39,11 @@ public class NewBehaviourScript : MonoBehaviour {
 		int num = 0;
 		while (true)
 		{
-			LeanTween.moveLocal(parent, ttt[num], 0.5f);
+			LeanTween.moveLocal(parent, vertices[num], 0.5f);
 			num += 1;
 			yield return new WaitForSeconds(0.5f);
 
-			if (num >= ttt.Length)
+			if (num >= vertices.Length)
 			{
 				num = 0;
 			}

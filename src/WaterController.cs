@@ -23,7 +23,6 @@ public class WaterController : MonoBehaviour {
 		Vector2 offSet = water1.GetComponent<MeshRenderer>().material.GetTextureOffset("_DetailAlbedoMap");
 		// At Unity's default 0.02 s fixed step this is 50 steps a second, or 0.025 UV per second.
 		offSet.x = offSet.x + 0.0005f;
-		offSet.x = offSet.x;
 		water1.GetComponent<MeshRenderer>().material.SetTextureOffset("_DetailAlbedoMap", offSet);	
 	}
 	
@@ -31,7 +30,6 @@ public class WaterController : MonoBehaviour {
 	{
 		Vector2 offSet = water2.GetComponent<MeshRenderer>().material.GetTextureOffset("_DetailAlbedoMap");
 		offSet.x = offSet.x - 0.0005f;
-		offSet.x = offSet.x;
 		water2.GetComponent<MeshRenderer>().material.SetTextureOffset("_DetailAlbedoMap", offSet);	
 	}
 }
