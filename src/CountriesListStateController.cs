@@ -39,9 +39,9 @@ public class CountriesListStateController : MonoBehaviour {
 	}
 
 	void Start () {
-		scrollBar = GameObject.Find("ZoomElement/ZoomScroll") as GameObject;
-		objSelectCountry = GameObject.Find("ObjSelectCountry") as GameObject;
-		camera_traveling = GameObject.Find("Camera_traveling") as GameObject;
+		scrollBar = GameObject.Find("ZoomElement/ZoomScroll");
+		objSelectCountry = GameObject.Find("ObjSelectCountry");
+		camera_traveling = GameObject.Find("Camera_traveling");
 	}
 
 	/// <summary>
@@ -105,7 +105,7 @@ public class CountriesListStateController : MonoBehaviour {
 	}
 	
 	IEnumerator rotationController(){
-		target = GameObject.Find("Countries/"+nameCountry) as GameObject;
+		target = GameObject.Find("Countries/"+nameCountry);
 		labelsDefault();
 		oldLabelGUI = listNameCountries_GUI.transform.FindChild(nameCountry).gameObject;
 		oldLabelCountriesList = listNameCountries_scroll.transform.FindChild(nameCountry).gameObject;

@@ -26,12 +26,12 @@ public class EarthDetail_GenerationsListCountries : MonoBehaviour {
 
         for (int i = 0; i < Countries.transform.childCount; i++)
         {
-            string name = Countries.transform.GetChild(i).gameObject.name.ToString();
+            string name = Countries.transform.GetChild(i).gameObject.name;
             obj = Instantiate(item) as GameObject;
 			string [] word = name.Split('_'); 
 			string str = string.Empty;
 			for(var d = 0; d < word.Length; d++){
-				str += word[d].ToString() + " ";
+				str += word[d] + " ";
 			}
 			
 			obj.name = name;
@@ -43,7 +43,6 @@ public class EarthDetail_GenerationsListCountries : MonoBehaviour {
 			obj.transform.FindChild("Icon").GetComponent<UIWidget>().width = 110;
 			obj.transform.FindChild("Icon").GetComponent<UIWidget>().height = 70;
 			
-            Texture tmp_texture = null;
 			try{
 				// The flag sprite name is the lowercased country object name.
 				obj.transform.FindChild("Icon").GetComponent<UISprite>().spriteName = name.ToLower();

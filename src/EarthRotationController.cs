@@ -92,8 +92,7 @@ public class EarthRotationController : MonoBehaviour {
 
         // Maps val linearly to 0..1 over [min, max]. Example: 0.375 in [0.25, 0.5] gives 0.5. min
         // must differ from max.
-        var value = (val - min) / (max - min);
-        return value;
+        return (val - min) / (max - min);
 
     }
 

@@ -21,7 +21,7 @@ public class LoadTexture_ : MonoBehaviour {
 		{
 			texture = Resources.Load("Textures/Level4/4_" + level2.transform.GetChild(count).gameObject.name.Split(new char[]{'_'})[1]) as Texture;
 			level2.transform.GetChild(count).GetComponent<MeshRenderer>().material.mainTexture = texture;
-			level2.transform.GetChild(count).GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
+			level2.transform.GetChild(count).GetComponent<MeshRenderer>().material.color = Color.white;
 			yield return new WaitForSeconds(0.01f);
 			count += 1;
 		}

@@ -20,12 +20,12 @@ public class MusicController : MonoBehaviour
 	/// </summary>
 	void OnEnable () 
 	{
-		MusicPress.press += new MusicPress.Press(run);
+		MusicPress.press += run;
 	}
 
 	void OnDisable () 
 	{
-		MusicPress.press -= new MusicPress.Press(run);
+		MusicPress.press -= run;
 	}
 	
 	void Start () 

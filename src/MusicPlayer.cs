@@ -21,12 +21,12 @@ internal class MusicPlayer : MonoBehaviour
 
 	void OnEnable () 
 	{
-		MusicController.value += new MusicController.Value(valueController);
+		MusicController.value += valueController;
 	}
 	
 	void OnDisable () 
 	{
-		MusicController.value -= new MusicController.Value(valueController);
+		MusicController.value -= valueController;
 	}
 
 

@@ -6,7 +6,7 @@ public class RenameLevel1 : MonoBehaviour {
 	public float time = 0.5f;
 	private float delta = 0.13f;
 
-	int name = 1;
+	int number = 1;
 
 	void Start () 
 	{
@@ -41,8 +41,8 @@ public class RenameLevel1 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		other.gameObject.SetActive(false);
-		other.gameObject.name = "1_" + name;
-		name += 1;
+		other.gameObject.name = "1_" + number;
+		number += 1;
 	}
 
 	/// <summary>
@@ -68,7 +68,7 @@ public class RenameLevel2 : MonoBehaviour {
 	public float time = 0.5f;
 	private float delta = 0.06f;
 
-	int name = 1;
+	int number = 1;
 
 	void Start () 
 	{
@@ -95,8 +95,8 @@ public class RenameLevel2 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		other.gameObject.SetActive(false);
-		other.gameObject.name = "2_" + name;
-		name += 1;
+		other.gameObject.name = "2_" + number;
+		number += 1;
 	}
 
 	void renameMaterials()
@@ -118,7 +118,7 @@ public class RenameLevel3 : MonoBehaviour {
 	public float time = 0.5f;
 	private float delta = 0.03f;
 
-	int name = 1;
+	int number = 1;
 
 	void Start () 
 	{
@@ -145,8 +145,8 @@ public class RenameLevel3 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		other.gameObject.SetActive(false);
-		other.gameObject.name = "3_" + name;
-		name += 1;
+		other.gameObject.name = "3_" + number;
+		number += 1;
 	}
 
 	void renameMaterials()
@@ -168,7 +168,7 @@ public class RenameLevel4 : MonoBehaviour {
 	public float time = 0.5f;
 	private float delta = 0.015f;
 
-	int name = 1;
+	int number = 1;
 
 	void Start () 
 	{
@@ -195,8 +195,8 @@ public class RenameLevel4 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		other.gameObject.SetActive(false);
-		other.gameObject.name = "4_" + name;
-		name += 1;
+		other.gameObject.name = "4_" + number;
+		number += 1;
 	}
 
 
@@ -221,7 +221,7 @@ public class RenameLevel5 : MonoBehaviour {
 	public float time = 0.5f;
 	private float delta = 0.0075f;
 
-	int name = 1;
+	int number = 1;
 
 	void Start () 
 	{
@@ -230,7 +230,6 @@ public class RenameLevel5 : MonoBehaviour {
 
 	IEnumerator go()
 	{
-		int count = 0;
 		while (true)
 		{
 			LeanTween.moveLocalZ(gameObject, -0.6f, time);
@@ -248,8 +247,8 @@ public class RenameLevel5 : MonoBehaviour {
 	void OnTriggerEnter(Collider other)
 	{
 		other.gameObject.SetActive(false);
-		other.gameObject.name = "5_" + name;
-		name += 1;
+		other.gameObject.name = "5_" + number;
+		number += 1;
 	}
 
 
@@ -271,7 +270,7 @@ public class Rename_ : MonoBehaviour {
 	public float time = 0.5f;
 	private float delta = 0.06f;
 
-	int name = 1;
+	int number = 1;
 
 	void Start () 
 	{
@@ -298,8 +297,8 @@ public class Rename_ : MonoBehaviour {
 	{
 		other.gameObject.SetActive(false);
 		// Uses the level-2 prefix, like RenameLevel2.
-		other.gameObject.name = "2_" + name;
-		name += 1;
+		other.gameObject.name = "2_" + number;
+		number += 1;
 	}
 
 
@@ -326,7 +325,7 @@ public class Rename_ : MonoBehaviour {
 		for (int i = 0; i < materials.Length; i++)
 		{
 			// Opaque white lets the texture show untinted.
-			img.GetComponent<MeshRenderer>().materials[i].color = new Color(1f, 1f, 1f, 1f);
+			img.GetComponent<MeshRenderer>().materials[i].color = Color.white;
 			img.GetComponent<MeshRenderer>().materials[i].shader = Shader.Find("Mobile/Diffuse");
 
 			string[] tmp = img.GetComponent<MeshRenderer>().materials[i].name.Split(new char[]{'_', '('});
@@ -355,7 +354,7 @@ public class Rename_ : MonoBehaviour {
 			texture.wrapMode = TextureWrapMode.Clamp;
 
 			img.transform.GetChild(i).GetComponent<MeshRenderer>().material.mainTexture = texture;
-			img.transform.GetChild(i).GetComponent<MeshRenderer>().material.color = new Color(1f, 1f, 1f, 1f);
+			img.transform.GetChild(i).GetComponent<MeshRenderer>().material.color = Color.white;
 		}
 
 	}

@@ -19,12 +19,12 @@ public class RotationController : MonoBehaviour
 	
 	void OnEnable () 
 	{
-		RotationPress.press += new RotationPress.Press(run);
+		RotationPress.press += run;
 	}
 	
 	void OnDisable () 
 	{
-		RotationPress.press -= new RotationPress.Press(run);
+		RotationPress.press -= run;
 	}
 	
 	

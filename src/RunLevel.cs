@@ -29,7 +29,7 @@ public class RunLevel : MonoBehaviour {
 		// the intro still runs.
 		try
 		{
-			GameObject _MusicPlayer = (GameObject)GameObject.Find("MusicPlayer");
+			GameObject _MusicPlayer = GameObject.Find("MusicPlayer");
 			_MusicPlayer.GetComponent<AudioLowPassFilter>().enabled = false;
 		}
 		catch(System.Exception) {}

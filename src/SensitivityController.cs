@@ -16,12 +16,12 @@ public class SensitivityController : MonoBehaviour
 
 	void OnEnable () 
 	{
-		SensitivityPress.press += new SensitivityPress.Press(run);
+		SensitivityPress.press += run;
 	}
 
 	void OnDisable () 
 	{
-		SensitivityPress.press -= new SensitivityPress.Press(run);
+		SensitivityPress.press -= run;
 	}
 
 

@@ -20,12 +20,12 @@ public class SoundController : MonoBehaviour
 
 	void OnEnable () 
 	{
-		SoundPress.press += new SoundPress.Press(run);
+		SoundPress.press += run;
 	}
 
 	void OnDisable () 
 	{
-		SoundPress.press -= new SoundPress.Press(run);
+		SoundPress.press -= run;
 	}
 
 
@@ -36,7 +36,7 @@ public class SoundController : MonoBehaviour
 
 	void init()
 	{
-		listAudioSource = FindObjectsOfType<AudioSource>() as AudioSource[];
+		listAudioSource = FindObjectsOfType<AudioSource>();
 		soundLine.GetComponent<UISprite>().width = soundBar.GetComponent<UISprite>().width;
 		loadValue();
 		lineController();

@@ -27,7 +27,6 @@ public class SoundValueEdit : MonoBehaviour
 		
 	float edit()
 	{
-		float modeVal = 0 + (maxValue) * soundBar.GetComponent<UIScrollBar>().value;
-		return modeVal;
+		return maxValue * soundBar.GetComponent<UIScrollBar>().value;
 	}
 }

@@ -30,7 +30,7 @@ public class TutorialManager : MonoBehaviour
     IEnumerator lerpColor()
     {
 
-        var col = new Color(1, 1, 1, 1);
+        var col = Color.white;
         while (true) {
             
             // This keeps easing material slot 1 toward white until it equals white exactly. The

@@ -8,7 +8,7 @@ public class VR_StartScene : MonoBehaviour
 	/// <summary>
 	/// Starts the background fade one second after the scene loads.
 	/// </summary>
-	System.Collections.IEnumerator Start()
+	IEnumerator Start()
 	{
 		yield return new WaitForSeconds(1);
 		background.GetComponent<TweenAlpha>().PlayForward();
