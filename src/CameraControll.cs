@@ -48,10 +48,10 @@ public class CameraControll : MonoBehaviour {
    }
 
 
-    float filtr(float vector)
+    float filtr(float number)
     {
         // Blends from zero toward the input by deltaTime*10, so at 60 fps it returns about 17% of
         // the value.
-        return Mathf.Lerp(0, vector, Time.deltaTime * 10);
+        return Mathf.Lerp(0, number, Time.deltaTime * 10);
     }
 }
